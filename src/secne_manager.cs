@@ -416,14 +416,15 @@ using UnityEngine.Advertisements;
 			Opponentcon.text = "Colombia";
 		}
 
-		// Any frozen state hides the clock. A time scale strictly between 0 and 1 leaves viewbool
-		// as it was.
+		// Any frozen state hides the clock and pauses the listener; normal speed shows the clock and
+		// unpauses it. A time scale strictly between 0 and 1 leaves both as they were.
 		if(Time.timeScale <= 0){
 			AudioListener.pause = true;
 			viewbool = false;
 		}
 		else if(Time.timeScale == 1){
 			viewbool = true;
+			AudioListener.pause = false;
 		}		
 		if(AudioListener.volume == 0){
 			AudioListener.pause = true;
@@ -620,7 +621,7 @@ using UnityEngine.Advertisements;
 	}
 	public void PressButton_Escape()
 		{
-		
+		Quitbool1 = true;
 	}
 		
 	public void PressButton_Yes()
@@ -660,13 +661,13 @@ using UnityEngine.Advertisements;
 		GUI.matrix = Matrix4x4.TRS (new Vector3(0, 0, 0), Quaternion.identity, 
 		                            new Vector3(rx, ry, 1));
 
-		// Seconds are not zero-padded: a timer of 125.2 shows "2:5".
+		// Seconds are whole seconds, rounded down and not zero-padded: a timer of 125.2 shows "2:5".
 		float minutes = Mathf.Floor (timer / 60);
 		float seconds = timer % 60;
 		if(display == true)
 		{	
 			if (viewbool){
-				GUI.Box (timerR, minutes + ":" + Mathf.RoundToInt(seconds),font);
+				GUI.Box (timerR, minutes + ":" + Mathf.FloorToInt(seconds),font);
 			}
 		if (Game_over == true) {
 			control.SetActive (false);pause_control.SetActive(false);
