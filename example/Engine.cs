@@ -71,7 +71,6 @@ public class Engine {
 	public string Run (string line) {
 		string[] w = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0) return "";
-		MethodInfo click = typeof (Secne_Manager).GetMethod (w[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly, Type.EmptyTypes);
 		switch (w[0]) {
 		case "wait":
 			for (int n = (int)Math.Round (float.Parse (w[1], CultureInfo.InvariantCulture) / step); n > 0 && !ended; n--) Frame ();
@@ -94,6 +93,7 @@ public class Engine {
 			break;
 		case "volume": AudioListener.volume = float.Parse (w[1], CultureInfo.InvariantCulture); break;
 		default:
+			MethodInfo click = typeof (Secne_Manager).GetMethod (w[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly, Type.EmptyTypes);
 			if (click == null) return "unknown command: " + w[0];
 			click.Invoke (manager, null);
 			break;
@@ -105,14 +105,18 @@ public class Engine {
 	public string Show () {
 		string s = (GUI.boxText == null ? "clock hidden" : "clock " + GUI.boxText + " at " + GUI.boxRect)
 			+ " | time " + Time.timeScale + " | audio " + (AudioListener.pause ? "paused" : "on") + "\npanels in:";
-		foreach (GameObject g in GameObject.scene)
-			if (g.GetComponent<TweenAlpha> () && g.GetComponent<TweenAlpha> ().forward) s += " " + g.name;
+		foreach (GameObject g in GameObject.scene) {
+			TweenAlpha tween = g.GetComponent<TweenAlpha> ();
+			if (tween && tween.forward) s += " " + g.name;
+		}
 		s += "\ncontrols:";
 		foreach (string name in new[] { "control", "pause_control", "movecontrol" })
 			s += " " + name + (GameObject.scene.Find (g => g.name == name).activeSelf ? " on" : " off");
 		s += "\nlabels:";
-		foreach (GameObject g in GameObject.scene)
-			if (g.GetComponent<UILabel> () && g.GetComponent<UILabel> ().text != "") s += " " + g.name + "=" + g.GetComponent<UILabel> ().text;
+		foreach (GameObject g in GameObject.scene) {
+			UILabel label = g.GetComponent<UILabel> ();
+			if (label && label.text != "") s += " " + g.name + "=" + label.text;
+		}
 		s += "\nads: unity " + Advertisement.shown + ", admob " + AdmobAd.Instance ().shown + " | analytics: " + GoogleAnalytics.instance.screen;
 		if (Application.url != null) s += "\nurl asked for: " + Application.url;
 		if (Application.levelToLoad != null) s += "\nlevel asked for: " + Application.levelToLoad;
