@@ -450,7 +450,7 @@ using UnityEngine.Advertisements;
 			addonce1=true;
 		}
 	if(Game_over)
-        {	addonce1=true;
+        {	if(!overstage) addonce1=true;
 			// Clearing SecondHalfBool stops the second-half block from setting timeScale back to 1
 			// on each frame.
 			SecondHalfBool =false; Half_time = false;
@@ -633,6 +633,7 @@ using UnityEngine.Advertisements;
 		{
 		Quit.GetComponent<TweenAlpha> ().PlayReverse();
 		Quitbool1 = false;
+		if(!PauseBool && !Half_time && !Game_over) Time.timeScale = 1;
 	}
 	
 	public void GameComplete()

@@ -80,7 +80,7 @@ public class MatchTests {
 		Assert.Equal (result, Text ("wonlabel"));
 		Assert.Equal ("Belgium", Text ("Player3"));
 		Assert.False (Active ("control") || Active ("pause_control"));
-		Assert.True (Advertisement.shown > ads);
+		Assert.Equal (ads + 1, Advertisement.shown);
 		Assert.True (GameObject.Find ("Secne_Manager").GetComponent<Game_counter> ().Game_over);
 	}
 
@@ -123,6 +123,11 @@ public class MatchTests {
 		Assert.False (Manager.PauseBool);
 		engine.Run ("PressButton_NO");
 		Assert.False (In ("Quit"));
+		Assert.Equal (1, Time.timeScale);
+		engine.Run ("PressButton_Pause");
+		engine.Run ("PressButton_Escape");
+		engine.Run ("PressButton_NO");
+		Assert.Equal (0, Time.timeScale);
 		Assert.False (engine.ended);
 		engine.Run ("PressButton_Escape");
 		Assert.EndsWith ("quit asked for", engine.Run ("PressButton_Yes"));
