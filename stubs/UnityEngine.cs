@@ -73,7 +73,6 @@ namespace UnityEngine {
 	public static class Mathf {
 		public static float Floor (float f) { return (float)System.Math.Floor (f); }
 		public static int FloorToInt (float f) { return (int)System.Math.Floor (f); }
-		public static int RoundToInt (float f) { return (int)System.Math.Round (f); }
 	}
 
 	public struct Vector3 {
